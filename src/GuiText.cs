@@ -1,0 +1,59 @@
+using UnityEngine;
+
+public class GuiText : MonoBehaviour {
+	public GameObject msg;
+	public GameObject player;
+	public bool start;
+
+	/// <summary>
+	/// Look and movement stay locked from the start, including the camera's own MouseLook, until
+	/// the first F press.
+	/// </summary>
+	void Start ()
+	{
+	start = true;
+	Screen.showCursor = false;
+	GameObject player = GameObject.Find("Player");
+		
+		MouseLook player1 = player.GetComponent<MouseLook>();
+		player1.enabled = false;
+		gameObject.GetComponent<MouseLook>().enabled = false;
+		
+		CharacterMotor player2 = player.GetComponent<CharacterMotor>();
+		player2.canControl = false;
+		
+	msg.SetActive(true);
+	msg.guiText.text = "Press \" F \" to use flashlight";
+		
+	}
+
+	void Update ()
+	{
+		GameObject pauz = GameObject.Find("Pause");
+		Pause pauzscript = pauz.GetComponent<Pause>();
+		
+	// start limits this to the first F press. Pause also reads start to ignore Escape until then.
+	// The same press turns on the flashlight in light.
+	if(Input.GetKeyDown(KeyCode.F) && start)
+	{
+		if(!pauzscript.paused)
+		{
+		
+		GameObject player = GameObject.Find("Player");
+		
+		MouseLook player1 = player.GetComponent<MouseLook>();
+		player1.enabled = true;
+		gameObject.GetComponent<MouseLook>().enabled = true;
+		
+		CharacterMotor player2 = player.GetComponent<CharacterMotor>();
+		player2.canControl = true;
+		
+	msg.SetActive(false);
+	
+		start = false;
+		
+		}
+	}
+
+	}
+}
