@@ -148,7 +148,9 @@ public static class Game
 		Trig1 trig1 = Make("Trig1", 0, 80).AddComponent<Trig1>();
 		trig1.enemy = enemy;
 		trig1.target1 = Make("Target1", 0, 90).transform;
-		Make("Pause").AddComponent<Pause>().enemy = kill.gameObject;
+		Pause pause = Make("Pause").AddComponent<Pause>();
+		pause.enemy = kill.gameObject;
+		pause.mySkin = new GUISkin();
 
 		GameObject monster = Make("Monster", 0, 60);
 		Screamer screamer = Make("ScreamTrig").AddComponent<Screamer>();

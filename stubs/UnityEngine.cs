@@ -182,7 +182,7 @@ namespace UnityEngine
 	{
 		public Transform parent;
 		Vector3 local;
-		Quaternion turn;
+		Quaternion turn = Quaternion.LookRotation(Vector3.forward);
 		public Vector3 position { get => parent == null ? local : parent.position + local; set => Engine.Change(ref local, parent == null ? value : value - parent.position, gameObject.name + " at", value.ToString()); }
 		public Quaternion rotation { get => turn; set => Engine.Change(ref turn, value, gameObject.name + " facing", (value * Vector3.forward).ToString()); }
 
@@ -226,7 +226,6 @@ namespace UnityEngine
 			return new Quaternion { x = (float)(Math.Cos(yaw) * Math.Sin(pitch)), y = (float)(Math.Sin(yaw) * Math.Cos(pitch)), z = (float)(-Math.Sin(yaw) * Math.Sin(pitch)), w = (float)(Math.Cos(yaw) * Math.Cos(pitch)) };
 		}
 
-		// The default (all zero) turns nothing, as Unity's identity does.
 		public static Vector3 operator *(Quaternion q, Vector3 v)
 		{
 			Vector3 u = new Vector3(q.x, q.y, q.z);
