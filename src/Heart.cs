@@ -6,10 +6,11 @@ public class Heart : MonoBehaviour {
 	public AudioSource SHeart;
 	
 	/// <summary>
-	/// Any collider entering restarts the heartbeat at 0.5 volume after 0.2 s.
+	/// Any collider entering stops a running fade and restarts the heartbeat at 0.5 volume after 0.2 s.
 	/// </summary>
 	void OnTriggerEnter(Collider other)
 	{
+		StopAllCoroutines();
 		SHeart.audio.volume=0.5f;
 		SHeart.audio.PlayDelayed(0.2f);
 	}

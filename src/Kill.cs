@@ -114,6 +114,8 @@ public class Kill : MonoBehaviour {
 		can_stop = true;
 		start = false;
 		timer = 5;
+		SRyk.audio.Stop();
+		SScary.audio.Stop();
 		eyes.SetActive(false);
 		enemy.SetActive(false);
 		

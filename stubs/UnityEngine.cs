@@ -26,6 +26,7 @@ namespace UnityEngine
 		{
 			public IEnumerator steps;
 			public float wait;
+			public MonoBehaviour owner;
 		}
 
 		class Line
@@ -104,10 +105,15 @@ namespace UnityEngine
 			IEnumerator steps = method == null ? null : method.Invoke(script, args) as IEnumerator;
 			if (steps != null)
 			{
-				Routine r = new Routine { steps = steps };
+				Routine r = new Routine { steps = steps, owner = script };
 				routines.Add(r);
 				Next(r);
 			}
+		}
+
+		internal static void Stop(MonoBehaviour owner)
+		{
+			routines.RemoveAll(r => r.owner == owner);
 		}
 
 		static void Next(Routine r)
@@ -176,6 +182,8 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
+
+		public void StopAllCoroutines() => Engine.Stop(this);
 	}
 
 	public class Transform : Component

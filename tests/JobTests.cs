@@ -192,6 +192,7 @@ public class JobTests
 		Assert.True(Control && Get<MouseLook>("Player").enabled && Get<light>("Player").CanOn);
 		Assert.False(Shown("Enemy"));
 		Assert.Equal(5, Get<Pause>("Pause").enemy.GetComponent<Kill>().timer);
+		Assert.True(Said("Ryk stops") && Said("Scary stops"));
 		Do("key Escape");
 		Assert.True(Get<Pause>("Pause").paused);
 	}
@@ -239,6 +240,8 @@ public class JobTests
 		Assert.Equal(0.3f, beat.volume);
 		Do("wait 1.6");
 		Assert.Equal(0, beat.volume);
+		Do("enter HeartTrig", "exit HeartTrig", "enter HeartTrig", "wait 3");
+		Assert.Equal(0.5f, beat.volume);
 	}
 
 	[Fact]
