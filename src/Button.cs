@@ -33,8 +33,8 @@ public class Button : MonoBehaviour {
 		
 		GameObject player = GameObject.Find("Player");
 		
-		LookAtObj player1 = player.GetComponentInChildren<LookAtObj>();
-		look = player1.look_at_switch;
+		LookAtObj lookAt = player.GetComponentInChildren<LookAtObj>();
+		look = lookAt.look_at_switch;
 		
 		
 		if(near)

@@ -22,8 +22,8 @@ public class DoorText : MonoBehaviour {
 		
 		GameObject player = GameObject.Find("Player");
 		
-		LookAtObj player1 = player.GetComponentInChildren<LookAtObj>();
-		look = player1.look_at_door;
+		LookAtObj lookAt = player.GetComponentInChildren<LookAtObj>();
+		look = lookAt.look_at_door;
 		
 		if(NearDoor)
 		{

@@ -28,8 +28,8 @@ public class KeyText : MonoBehaviour {
 		
 		GameObject player = GameObject.Find("Player");
 		
-		LookAtObj player1 = player.GetComponentInChildren<LookAtObj>();
-		look = player1.look_at_key;
+		LookAtObj lookAt = player.GetComponentInChildren<LookAtObj>();
+		look = lookAt.look_at_key;
 		
 		if(NearKey)
 		{
