@@ -15,12 +15,12 @@ public class GuiText : MonoBehaviour {
 	Screen.showCursor = false;
 	GameObject player = GameObject.Find("Player");
 		
-		MouseLook player1 = player.GetComponent<MouseLook>();
-		player1.enabled = false;
+		MouseLook mouselook = player.GetComponent<MouseLook>();
+		mouselook.enabled = false;
 		gameObject.GetComponent<MouseLook>().enabled = false;
 		
-		CharacterMotor player2 = player.GetComponent<CharacterMotor>();
-		player2.canControl = false;
+		CharacterMotor motor = player.GetComponent<CharacterMotor>();
+		motor.canControl = false;
 		
 	msg.SetActive(true);
 	msg.guiText.text = "Press \" F \" to use flashlight";
@@ -41,12 +41,12 @@ public class GuiText : MonoBehaviour {
 		
 		GameObject player = GameObject.Find("Player");
 		
-		MouseLook player1 = player.GetComponent<MouseLook>();
-		player1.enabled = true;
+		MouseLook mouselook = player.GetComponent<MouseLook>();
+		mouselook.enabled = true;
 		gameObject.GetComponent<MouseLook>().enabled = true;
 		
-		CharacterMotor player2 = player.GetComponent<CharacterMotor>();
-		player2.canControl = true;
+		CharacterMotor motor = player.GetComponent<CharacterMotor>();
+		motor.canControl = true;
 		
 	msg.SetActive(false);
 	

@@ -44,8 +44,8 @@ public class Kill : MonoBehaviour {
 		fl.SetActive(false);
 		eyes.SetActive(true);
 		GameObject player1 = GameObject.Find ("Player");
-		CharacterMotor player = player1.GetComponent<CharacterMotor>();
-		player.canControl = false;
+		CharacterMotor motor = player1.GetComponent<CharacterMotor>();
+		motor.canControl = false;
 		light light1 = player1.GetComponent<light>();
 		light1.CanOn = false;
 		
@@ -121,8 +121,8 @@ public class Kill : MonoBehaviour {
 		
 		GameObject player1 = GameObject.Find ("Player");
 
-			CharacterMotor player = player1.GetComponent<CharacterMotor>();
-			player.canControl = true;
+			CharacterMotor motor = player1.GetComponent<CharacterMotor>();
+			motor.canControl = true;
 			
 			MouseLook mouselook = player1.GetComponent<MouseLook>();
 			mouselook.enabled = true;

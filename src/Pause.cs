@@ -23,7 +23,7 @@ public bool can = true;
 		
 		MouseLook mouselook = player.GetComponent<MouseLook>();
 		
-		CharacterMotor player1 = player.GetComponent<CharacterMotor>();
+		CharacterMotor motor = player.GetComponent<CharacterMotor>();
 		
 		light light = player.GetComponent<light>();
 		
@@ -34,7 +34,7 @@ public bool can = true;
 		
 		GuiText gui = main.GetComponent<GuiText>();
 		
-		GameObject f = GameObject.Find ("Fear");
+		GameObject fear = GameObject.Find ("Fear");
 		
 		if(Input.GetKeyDown(KeyCode.Escape) && can && !gui.start)
 		{
@@ -47,8 +47,8 @@ public bool can = true;
 				Time.timeScale=0;
 				mouselook.enabled=false;
 				mouselook1.enabled=false;
-				player1.canControl=false;
-				f.audio.Stop();
+				motor.canControl=false;
+				fear.audio.Stop();
 				paused=true;
 			}
 			else
@@ -58,8 +58,8 @@ public bool can = true;
 				Time.timeScale=1;
 				mouselook.enabled=true;
 				mouselook1.enabled=true;
-				player1.canControl=true;
-				f.audio.Play();
+				motor.canControl=true;
+				fear.audio.Play();
 				paused=false;
 			}
 		}
@@ -74,7 +74,7 @@ public bool can = true;
 		
 		MouseLook mouselook = player.GetComponent<MouseLook>();
 		
-		CharacterMotor player1 = player.GetComponent<CharacterMotor>();
+		CharacterMotor motor = player.GetComponent<CharacterMotor>();
 		
 		light light = player.GetComponent<light>();
 		
@@ -82,7 +82,7 @@ public bool can = true;
 		
 		MouseLook mouselook1 = main.GetComponent<MouseLook>();
 		
-		GameObject f = GameObject.Find ("Fear");
+		GameObject fear = GameObject.Find ("Fear");
 		
 		if(paused)
 		{
@@ -94,8 +94,8 @@ public bool can = true;
 				Time.timeScale=1;
 				mouselook.enabled=true;
 				mouselook1.enabled=true;
-				player1.canControl=true;
-				f.audio.Play();
+				motor.canControl=true;
+				fear.audio.Play();
 				paused=false;
 			}
 			if(GUI.Button(new Rect(Screen.width /2 - 70, Screen.height /2 , 150, 40), "Quit")) 

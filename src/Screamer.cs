@@ -49,7 +49,7 @@ public class Screamer : MonoBehaviour {
 	void Update ()
 	{
 		GameObject player = GameObject.Find ("Player");
-			CharacterMotor player1 = player.GetComponent<CharacterMotor>();
+			CharacterMotor motor = player.GetComponent<CharacterMotor>();
 	
 		if(start)
 		{
@@ -66,7 +66,7 @@ public class Screamer : MonoBehaviour {
 		
 		if(timer < 1)
 		{
-			player1.canControl = true;
+			motor.canControl = true;
 			as2.audio.volume = 0.4f;
 		}
 		
@@ -103,8 +103,8 @@ public class Screamer : MonoBehaviour {
 		start = true;
 		
 		GameObject player = GameObject.Find ("Player");
-			CharacterMotor player1 = player.GetComponent<CharacterMotor>();
-			player1.canControl = false;
+			CharacterMotor motor = player.GetComponent<CharacterMotor>();
+			motor.canControl = false;
 		
 		monster.transform.position = target.transform.position;
 		monster.transform.rotation = target.transform.rotation;
