@@ -22,8 +22,8 @@ public class Trig1 : MonoBehaviour {
 	/// </summary>
 	void Update ()
 	{
-		GameObject button = GameObject.Find ("ButTrig1");
-		Button button1 = button.GetComponent<Button>();
+		GameObject butTrig1 = GameObject.Find ("ButTrig1");
+		Button button1 = butTrig1.GetComponent<Button>();
 		if(button1.buton)
 		{
 		M = 1;
@@ -31,25 +31,25 @@ public class Trig1 : MonoBehaviour {
 		}
 		
 		
-		GameObject button2 = GameObject.Find ("ButTrig2");
-		Button button3 = button2.GetComponent<Button>();
-		if(button3.buton)
+		GameObject butTrig2 = GameObject.Find ("ButTrig2");
+		Button button2 = butTrig2.GetComponent<Button>();
+		if(button2.buton)
 		{
 		N = 7;
 		}
 		
 		
-		GameObject button4 = GameObject.Find ("ButTrig3");
-		Button button5 = button4.GetComponent<Button>();
-		if(button5.buton)
+		GameObject butTrig3 = GameObject.Find ("ButTrig3");
+		Button button3 = butTrig3.GetComponent<Button>();
+		if(button3.buton)
 		{
 		N = 5;
 		}
 		
 		
-		GameObject button6 = GameObject.Find ("ButTrig4");
-		Button button7 = button6.GetComponent<Button>();
-		if(button7.buton)
+		GameObject butTrig4 = GameObject.Find ("ButTrig4");
+		Button button4 = butTrig4.GetComponent<Button>();
+		if(button4.buton)
 		{
 		N = 3;
 		}
