@@ -48,8 +48,8 @@ public class KeyText : MonoBehaviour {
 						Press = true;
 						msg.guiText.text = "Ok...now I can open the door";
 						// door must carry a DoorText component or this press fails.
-						DoorText door1 = door.GetComponent<DoorText>();
-						door1.key = true;
+						DoorText doorText = door.GetComponent<DoorText>();
+						doorText.key = true;
 						stop = true;
 						GKey.renderer.enabled = false;
 						KSnd.audio.Play();

@@ -59,11 +59,11 @@ public class Screamer2 : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other)
 	{
-		DoorText door1 = door.GetComponent<DoorText>();
+		DoorText doorText = door.GetComponent<DoorText>();
 		if(other.tag == "Player")
 		{
 		// This fires once, and only after the key has been picked up.
-		if(!played && door1.key)
+		if(!played && doorText.key)
 		{
 		start = true;
 		
