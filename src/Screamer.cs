@@ -25,13 +25,13 @@ public class Screamer : MonoBehaviour {
 	
 	if(RandPos == 1)
 	{
-	base.gameObject.transform.position = pos1.position;
+	gameObject.transform.position = pos1.position;
 	
-	base.gameObject.transform.rotation = pos1.rotation;
+	gameObject.transform.rotation = pos1.rotation;
 	}
 	else
 	{
-	base.gameObject.transform.position = pos2.position;
+	gameObject.transform.position = pos2.position;
 	}
 	
 	// Find sees only active objects, so "Monster" and "KillTrig" must be active when this runs.
