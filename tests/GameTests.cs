@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test lays out a scene afresh with the example and plays it with the example's commands.
-public class JobTests
+public class GameTests
 {
 	readonly StringWriter log = new StringWriter();
 
